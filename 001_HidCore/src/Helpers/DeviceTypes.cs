@@ -71,6 +71,14 @@ namespace Hid.Core.Helpers
         AMPRO1000_			= 11072,
         DELTA65S			= 11074,
 
-        H8R_Ind				= 14000
+        H8R_Ind				= 14000,
+
+        ZRF31				= 11080,
+        ZFG				    = 11090,
+
+        SerialPort			= 20001,
+        MultiSerialPort		= 20002,
+        Bluetooth			= 20003,
+        Ivar				= 20004
     }
 }

@@ -13,6 +13,12 @@ namespace Hid.Core.Types
         Feststoffmessung		=5,
         VierPa_Messung			=7,
         Abgas_Ringspalt			=8,
+        Normal					=9,
+        Scanning				=10,
+        CO_TestGas				=11,
+        O2_TestGas				=12,
+        CO_Ambient				=13,
+        CO2_Tracer				=14,
         /// <summary>
         /// Marks a measurement kind that is not valid.
         /// </summary>
