@@ -64,7 +64,7 @@ namespace LorveLia.Stubs
         /// <summary>
         /// Stores a measurement in the layout that OnlineViewMessage parses.
         /// </summary>
-        public void AddMeasurement(string customerId, DateTime time, Measurements program, FuelIdType fuel, params MeasureValue[] values)
+        public void AddMeasurement(string customerId, DateTime time, Measurements program, Hid.Core.Types.FuelIdType fuel, params MeasureValue[] values)
         {
             var payload = new byte[OnlineViewMessage.HeaderLength + values.Length * OnlineViewMessage.ValueLength];
             ByteListExtensions.Latin1.GetBytes(customerId).CopyTo(payload, 0);

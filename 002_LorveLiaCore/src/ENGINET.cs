@@ -192,7 +192,7 @@ public enum InstrumentPropertiesType {
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
 [System.SerializableAttribute()]
-[System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:CYMEMEX-schema", IncludeInSchema=false)]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:ZIV-schema", IncludeInSchema=false)]
 public enum ItemsChoiceType {
     
     CO2,
@@ -272,6 +272,8 @@ public enum ItemsChoiceType {
     T_Ring,
     
     Time,
+    
+    Unknown,
 }
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]

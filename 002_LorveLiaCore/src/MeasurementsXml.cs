@@ -55,6 +55,7 @@ namespace LorveLia.Core
         [System.Xml.Serialization.XmlElementAttribute("T_Flue", typeof(MeasValueType))]
         [System.Xml.Serialization.XmlElementAttribute("T_Ring", typeof(MeasValueType))]
         [System.Xml.Serialization.XmlElementAttribute("Time", typeof(string))]
+        [System.Xml.Serialization.XmlElementAttribute("Unknown", typeof(MeasValueType))]
         [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemsElementName")]
         public object[] Items
         {

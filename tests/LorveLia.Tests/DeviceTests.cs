@@ -62,8 +62,8 @@ namespace LorveLia.Tests
         {
             var instrument = new SimulatedInstrument(DeviceTypes.DELTA65, 50, Min);
             var all = OnlineViewMessage.MeasureNames.Select((n, i) => Value(n, UnitType.UNIT_PPM, 0, i)).ToArray();
-            instrument.AddMeasurement("K1@2", new DateTime(2026, 12, 1, 10, 0, 0), Measurements.Normal, FuelIdType.FUEL_LIGHT_OIL, all);
-            instrument.AddMeasurement("K2", new DateTime(2026, 12, 2, 11, 0, 0), Measurements.CO_Ambient, FuelIdType.FUEL_NAT_GAS,
+            instrument.AddMeasurement("K1@2", new DateTime(2026, 12, 1, 10, 0, 0), Measurements.Normal, Hid.Core.Types.FuelIdType.FUEL_LIGHT_OIL, all);
+            instrument.AddMeasurement("K2", new DateTime(2026, 12, 2, 11, 0, 0), Measurements.CO_Ambient, Hid.Core.Types.FuelIdType.FUEL_NAT_GAS,
                 Value("O2", UnitType.UNIT_VOL_PERCENT, 1, 20.9f), Value("Draft", UnitType.UNIT_HPA, 2, -0.12f));
             var device = Connect(instrument);
 
@@ -100,7 +100,7 @@ namespace LorveLia.Tests
             Assert.Equal(Measurements.CO_Ambient, measurements[1].Status.Program);
             Assert.Equal(-0.12f, measurements[1].MeasureValues["Draft"].Value);
             Assert.Equal((byte)UnitType.UNIT_HPA, measurements[1].MeasureValues["Draft"].UnitId);
-            Assert.Equal(FuelIdType.FUEL_NAT_GAS, measurements[1].Fuel.FuelId);
+            Assert.Equal(Hid.Core.Types.FuelIdType.FUEL_NAT_GAS, measurements[1].Fuel.FuelId);
         }
 
         [Fact]

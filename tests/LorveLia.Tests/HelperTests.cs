@@ -33,7 +33,7 @@ namespace LorveLia.Tests
             var model = new XMLResourceModel(CountryCodeType.de_DE);
             var fuel = model.GetFuelFor("heizoel el ");
 
-            Assert.Equal(FuelIdType.FUEL_LIGHT_OIL, fuel.Id);
+            Assert.Equal(Hid.Core.Types.FuelIdType.FUEL_LIGHT_OIL, fuel.Id);
             Assert.Equal("Heizöl EL", new Fuel(fuel, CountryCodeType.de_DE).Name);
             Assert.Equal("Light fuel oil", new Fuel(fuel, CountryCodeType.en).Name);
             Assert.Null(model.GetFuelFor("Kerosin"));

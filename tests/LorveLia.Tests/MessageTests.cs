@@ -39,7 +39,7 @@ namespace LorveLia.Tests
         [Fact]
         public void OnlineViewMessage_ParsesIdDateProgramFuelAndScaledValues()
         {
-            var payload = Measurement("K7@3", Measurements.CO2_Tracer, FuelIdType.FUEL_NAT_GAS,
+            var payload = Measurement("K7@3", Measurements.CO2_Tracer, Hid.Core.Types.FuelIdType.FUEL_NAT_GAS,
                 Value(0, UnitType.UNIT_VOL_PERCENT, 1, 204), Value(4, UnitType.UNIT_HPA, 2, -5), Value(99, UnitType.UNIT_PPM, 0, 7));
 
             var message = new OnlineViewMessage(payload);
@@ -49,14 +49,14 @@ namespace LorveLia.Tests
             Assert.Equal(new DateTime(2026, 12, 1, 9, 30, 15), message.DateTime);
             Assert.Equal(Measurements.CO2_Tracer, message.Status.Program);
             Assert.Equal("CO2_Tracer", message.Status.ToString());
-            Assert.Equal(FuelIdType.FUEL_NAT_GAS, message.Fuel.FuelId);
+            Assert.Equal(Hid.Core.Types.FuelIdType.FUEL_NAT_GAS, message.Fuel.FuelId);
             Assert.Equal("Erdgas", message.Fuel.Name);
             Assert.Equal(new[] { "O2", "Draft" }, message.MeasureValues.Keys.ToArray());
             Assert.Equal(20.4f, message.MeasureValues["O2"].Value);
             Assert.Equal((byte)UnitType.UNIT_VOL_PERCENT, message.MeasureValues["O2"].UnitId);
             Assert.Equal(-0.05f, message.MeasureValues["Draft"].Value);
 
-            Assert.Equal("1", new OnlineViewMessage(Measurement("K8", Measurements.Normal, FuelIdType.FUEL_WOOD)).FireplaceNumber);
+            Assert.Equal("1", new OnlineViewMessage(Measurement("K8", Measurements.Normal, Hid.Core.Types.FuelIdType.FUEL_WOOD)).FireplaceNumber);
         }
 
         internal static byte[] Value(short id, UnitType unit, byte decimals, int raw)
@@ -64,7 +64,7 @@ namespace LorveLia.Tests
             return new[] { (byte)(id >> 8), (byte)id, (byte)unit, decimals, (byte)(raw >> 24), (byte)(raw >> 16), (byte)(raw >> 8), (byte)raw };
         }
 
-        internal static List<byte> Measurement(string id, Measurements program, FuelIdType fuel, params byte[][] values)
+        internal static List<byte> Measurement(string id, Measurements program, Hid.Core.Types.FuelIdType fuel, params byte[][] values)
         {
             var payload = new byte[OnlineViewMessage.HeaderLength];
             Array.Copy(id.Select(c => (byte)c).ToArray(), payload, id.Length);

@@ -156,7 +156,7 @@ namespace LorveLia.Core.Service
                 //
                 // Init
                 //
-                Xml2CSharp.FuelType fuelType = null;
+                FuelType fuelType = null;
 
                 DateTime? measureDate = null;
 
@@ -218,7 +218,7 @@ namespace LorveLia.Core.Service
 
                         /// Kundendaten
                         case ZIV2000Converter.ZivId.Br:
-                            XMLResourceModel rm = new XMLResourceModel(CountryCodeType._490);
+                            XMLResourceModel rm = new XMLResourceModel(CountryCodeType.de_DE);
                             Xml2CSharp.Fuel zivFuel = rm.GetFuelFor(zivValue.Value);
 
                             if (zivFuel == null)
@@ -228,11 +228,11 @@ namespace LorveLia.Core.Service
                                 continue;
                             }
 
-                            Hid.Core.Types.Fuel fuel = new Hid.Core.Types.Fuel(zivFuel, CountryCodeType._490);  // kein Übersetzung notwendig! 
+                            Hid.Core.Types.Fuel fuel = new Hid.Core.Types.Fuel(zivFuel, CountryCodeType.de_DE);  // kein Übersetzung notwendig! 
 
                             // Created lazily, so fuelType is null until a known fuel code is read.
-                            fuelType = fuelType ?? new Xml2CSharp.FuelType();
-                            fuelType.FuelId = (Hid.Core.Types.FuelIdType)(fuel?.FuelId);
+                            fuelType = fuelType ?? new FuelType();
+                            fuelType.FuelId = (FuelIdType)Enum.Parse(typeof(FuelIdType), $"{fuel?.FuelId}");
                             fuelType.Name = fuel?.Name;
 
                             break;

@@ -77,7 +77,7 @@ namespace LorveLia.Core.Service
         {
             FuelType fuel = new FuelType
             {
-                FuelId = measurement.Fuel.FuelId,
+                FuelId = (FuelIdType)Enum.Parse(typeof(FuelIdType), $"{measurement.Fuel.FuelId}"),
                 Name = measurement.Fuel.Name
             };
             measurement.MeasureValues.TryGetValue("CO2 Max", out MeasureValue measurePoint);

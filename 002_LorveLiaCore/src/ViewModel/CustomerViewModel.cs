@@ -210,10 +210,10 @@ namespace LorveLia.Core.ViewModel
         {
             WriteCustomer customer;
             // For this device type, IDs over 15 characters are replaced by Id; other types always
-            // send SELROVIA_ANLAGE_ID.
+            // send MRU_ANLAGE_ID.
             if (_deviceType == DeviceTypes.ZRF31)
             {
-                if (_enumCustomer.Current.SELROVIA_ANLAGE_ID.Length > 15)
+                if (_enumCustomer.Current.MRU_ANLAGE_ID.Length > 15)
                 {
                     customer = new WriteCustomer(_enumCustomer.Current.Id)
                     {
@@ -221,20 +221,20 @@ namespace LorveLia.Core.ViewModel
                 }
                 else
                 {
-                    customer = new WriteCustomer(_enumCustomer.Current.SELROVIA_ANLAGE_ID)
+                    customer = new WriteCustomer(_enumCustomer.Current.MRU_ANLAGE_ID)
                     {
                     };
                 }
             }
             else
             {
-                customer = new WriteCustomer(_enumCustomer.Current.SELROVIA_ANLAGE_ID)
+                customer = new WriteCustomer(_enumCustomer.Current.MRU_ANLAGE_ID)
                 {
                 };
             }
-            customer.Freetext1 = _enumCustomer.Current.SELROVIA_ANLAGE_NAME;
-            customer.Freetext2 = _enumCustomer.Current.SELROVIA_ANLAGE_STREET;
-            customer.Freetext3 = _enumCustomer.Current.SELROVIA_ANLAGE_CITY;
+            customer.Freetext1 = _enumCustomer.Current.MRU_ANLAGE_NAME;
+            customer.Freetext2 = _enumCustomer.Current.MRU_ANLAGE_STREET;
+            customer.Freetext3 = _enumCustomer.Current.MRU_ANLAGE_CITY;
             var setCustomer = new SetCustomerCommand(customer);
             SendCommand(setCustomer);
         }

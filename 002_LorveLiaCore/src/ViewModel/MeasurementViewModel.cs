@@ -319,7 +319,7 @@ namespace LorveLia.Core.ViewModel
             {
                 foreach (var obj3 in obj2.Fireplace)
                 {
-                    foreach (var obj4 in obj3.Items)
+                    foreach (OilGasMeasType obj4 in obj3.Items)
                     {
                         if (!obj4.IsSelected)
                         {

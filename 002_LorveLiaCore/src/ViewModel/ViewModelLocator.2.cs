@@ -12,7 +12,7 @@ namespace LorveLia.Core.ViewModel
     /// This class contains static references to all the view models in the
     /// application and provides an entry point for the bindings.
     /// </summary>
-    public class ViewModelLocator
+    public partial class ViewModelLocator
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ViewModelLocator"/> class.

@@ -7,7 +7,7 @@ namespace LorveLia.Core.ViewModel
     /// Exposes SimpleIoc instances for XAML binding; every property read resolves from the
     /// container instead of building a new view model.
     /// </summary>
-    public class ViewModelLocator
+    public partial class ViewModelLocator
     {
         public MainViewModel Main
         {
@@ -17,27 +17,11 @@ namespace LorveLia.Core.ViewModel
             }
         }
 
-        public MeasurementViewModel MeasurementControl
-        {
-            get
-            {
-                return SimpleIoc.Default.GetInstance<MeasurementViewModel>();
-            }
-        }
-
         public DetectDeviceViewModel DetectControl
         {
             get
             {
                 return SimpleIoc.Default.GetInstance<DetectDeviceViewModel>();
-            }
-        }
-
-        public CustomerViewModel CustomerControl
-        {
-            get
-            {
-                return SimpleIoc.Default.GetInstance<CustomerViewModel>();
             }
         }
     }
