@@ -54,7 +54,6 @@ namespace LorveLia.Core
     [XmlRoot("PcToInstrument", Namespace = "urn:ZIV-schema", IsNullable = false)]
     public class PcToInstrumentType
     {
-        public VersionType Version { get; set; }
         public ControlType Control { get; set; }
         [XmlElement("Customer")]
         public CustomerType[] Customer { get; set; }

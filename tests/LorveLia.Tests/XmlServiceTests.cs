@@ -22,7 +22,6 @@ namespace LorveLia.Tests
         {
             var request = TempFile(@"<?xml version=""1.0"" encoding=""utf-8""?>
 <PcToInstrument xmlns=""urn:ZIV-schema"" TransmissionId=""T-17"">
-  <Version>1.00</Version>
   <Control><DeleteMeasurements>true</DeleteMeasurements></Control>
   <Customer CustomerId=""K1"">
     <Address><Name>Meier</Name><City>Berlin</City></Address>
