@@ -36,5 +36,17 @@ namespace LorveLia.Tests
             model.MoveNextFireplace();
             Assert.Null(model.CurrentFireplace);
         }
+
+        [Fact]
+        public void FireplaceMruId_NamesEachFireplaceByItsOwnAddress()
+        {
+            var model = new CustomerModel(Customer());
+            model.MoveNextFireplace();
+            model.MoveNextFireplace();
+
+            var nl = System.Environment.NewLine;
+            Assert.Equal(new[] { "K1@1" + nl + "Meier" + nl + "Hauptstr. 1" + nl + "12345 Berlin", "K1@2" + nl + "Ferienhaus" + nl + "Seeweg 2" + nl + "54321 Waren" },
+                model.FireplaceMruId);
+        }
     }
 }

@@ -87,5 +87,17 @@ namespace LorveLia.Tests
             encoder.Encode("-x", TempFile());
             Assert.False(encoder.Success);
         }
+
+        [Fact]
+        public void Encode_AFileThatCannotBeWrittenAfterASuccessIsAFailure()
+        {
+            var encoder = new XmlEncoderService { Result = new TransmissionResultType { TransmissionId = "T-17" } };
+            encoder.Encode("-s", TempFile());
+            Assert.True(encoder.Success);
+
+            encoder.Encode("-s", Path.Combine(TempFile(), "missing", "Result.xml"));
+
+            Assert.False(encoder.Success);
+        }
     }
 }

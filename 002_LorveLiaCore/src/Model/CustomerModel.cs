@@ -47,10 +47,10 @@ namespace LorveLia.Core.Model
 					{
 						addr = Address;
 					}
-					// A fireplace without its own address uses the customer's. MRU_ANLAGE_NAME
-					// belongs to the cursor's fireplace, not to fp. Example: "K1@2", name, street,
-					// "12345 City" on separate lines.
-					ids.Add(CustomerId + "@" + fp.FireplaceNumber + System.Environment.NewLine + MRU_ANLAGE_NAME + System.Environment.NewLine + addr.Street + System.Environment.NewLine + addr.Postcode + " " + addr.City);
+					// A fireplace without its own address uses the customer's, and one without a
+					// name the customer's name. Example: "K1@2", name, street, "12345 City" on
+					// separate lines.
+					ids.Add(CustomerId + "@" + fp.FireplaceNumber + System.Environment.NewLine + (addr.Name ?? Name) + System.Environment.NewLine + addr.Street + System.Environment.NewLine + addr.Postcode + " " + addr.City);
 				}
 				return ids;
 			}

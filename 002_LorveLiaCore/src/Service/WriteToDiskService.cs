@@ -189,8 +189,6 @@ namespace LorveLia.Core.Service
 			var encoder = SimpleIoc.Default.GetInstance<IXmlEncoderService>();
 			encoder.InstrumentToPc = InstrumentToPc;
 			encoder.Encode(_type, _filename);
-			// If Encode catches an exception, Success is not updated and SaveSuccess repeats the
-			// encoder's earlier value.
 			SaveSuccess = encoder.Success;
 		}
 		#endregion

@@ -98,8 +98,9 @@ namespace LorveLia.Core.Service
 					}
 					catch (Exception e)
 					{
-						// Exceptions are swallowed and Success keeps its previous value.
+						// Exceptions are swallowed; the file counts as not written.
 						Console.Write("Invalid data: " + e);
+						Success = false;
 					}
 				}
 			}

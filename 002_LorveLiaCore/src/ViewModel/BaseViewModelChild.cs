@@ -89,9 +89,8 @@ namespace LorveLia.Core.ViewModel
 
         public virtual void Shutdown()
         {
-            // This sets the flag to false, so the _shutdownCalled checks elsewhere never stop a
-            // connect.
-            _shutdownCalled = false;
+            // From now on a connect is refused, and one still under way drops its device.
+            _shutdownCalled = true;
             ClearConnectedDevice();
         }
 
@@ -138,9 +137,7 @@ namespace LorveLia.Core.ViewModel
 
             if (deviceObj == null)
             {
-                // Field set without notification, so bindings on IsConnecting can keep showing
-                // true.
-                _isConnecting = false;
+                IsConnecting = false;
                 return;
             }
             // Completion arrives through the callbacks, possibly on another thread.

@@ -193,6 +193,8 @@ namespace LorveLia.Core.ViewModel
 
         private void DelCustomers()
         {
+            // The next write pass, started by the reply, finds every slot free.
+            _freeCustomers = _totalCustomers;
             var delCust = new DelCustomerCommand();
             SendCommand(delCust);
             // Cleared right away so the next write pass does not delete again.
@@ -340,6 +342,13 @@ namespace LorveLia.Core.ViewModel
                 {
                     MessageBox.Show("Messgerät hat nicht genügend Speicher!", "Gerätespeicher",
                         MessageBoxButton.OK, MessageBoxImage.Warning);
+                    return;
+                }
+                // The measurements are deleted before the first customer is written; the reply
+                // starts the next pass.
+                if (DeleteMeasurements)
+                {
+                    DelMeasurements();
                     return;
                 }
             }
