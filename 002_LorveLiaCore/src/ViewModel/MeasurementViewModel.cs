@@ -328,8 +328,9 @@ namespace LorveLia.Core.ViewModel
                     }
                 }
             }
-            // Assigning the same instance again is not a value change, but the setter still
-            // re-evaluates the dependent commands.
+            // OilGasMeasType does not notify, and the same instance is no change for Set: clearing
+            // it first makes the TreeView build its items again with the new check marks.
+            InstrumentToPc = null;
             InstrumentToPc = obj;
         }
         
