@@ -94,9 +94,10 @@ namespace LorveLia.Core
 
         private DateTime GetValue(ItemsChoiceType type)
         {
+            // Date is held as a date-time, Time as "HH:mm:ss" text.
             for (int i = 0; i < ItemsElementName.Length; i++)
                 if (ItemsElementName[i].Equals(type))
-                    return (DateTime)Items[i];
+                    return Convert.ToDateTime(Items[i], System.Globalization.CultureInfo.InvariantCulture);
             return new DateTime();
         }
     }

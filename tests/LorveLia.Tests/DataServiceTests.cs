@@ -58,6 +58,7 @@ namespace LorveLia.Tests
             Assert.Equal(20.4f, ((MeasValueType)Item(tracer, ItemsChoiceType.O2_Ring)).Value);
             Assert.Equal(0.6f, ((MeasValueType)Item(tracer, ItemsChoiceType.O2_Diff_Ring)).Value, 4);
             Assert.Equal(UnitType.UNIT_HPA, ((MeasValueType)Item(tracer, ItemsChoiceType.P_Ring)).Unit);
+            Assert.Equal(new TimeSpan(9, 30, 15), tracer.Time.TimeOfDay);
             var normal = items[1];
             Assert.Equal(4.1f, ((MeasValueType)Item(normal, ItemsChoiceType.O2)).Value);
             Assert.False(((MeasValueType)Item(normal, ItemsChoiceType.O2)).ErrorSpecified);

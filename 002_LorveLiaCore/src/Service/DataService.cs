@@ -692,7 +692,7 @@ namespace LorveLia.Core.Service
                     Customers.Add(newCustomer);
                 }
             }
-            InstrumentToPc.Customer = _customers;
+            InstrumentToPc.Customer = Customers;
             // The buffer is cleared so the next export does not repeat these measurements.
             measurements = new List<OnlineViewMessage>();
         }
