@@ -293,12 +293,12 @@ namespace LorveLia.Core.Service
                                 measValueType.AverageSpecified = true;
                                 measValueType.Average = AvgType.AVG_30;
 
-                                // CO here is a 30-second average and counts as a CO measurement,
-                                // although it goes into the flue-gas list.
+                                // CO here is a 30-second average and goes into the flue-gas
+                                // list, so it counts as a flue-gas measurement.
                                 measAbgasItemsChoice.Add(ItemsChoiceType.CO_Norm_Mgkwh);
                                 measAbgasItems.Add(measValueType);
 
-                                _IsCoMessung = true;
+                                _IsAbgasMessung = true;
                             }/* if (float.TryParse(zivValue.Value out measValue) */
                             break;
 
@@ -415,12 +415,11 @@ namespace LorveLia.Core.Service
                                 measValueType.Value = measValue;
                                 measValueType.Unit = UnitType.UNIT_PPM;
 
-                                // ThTt is stored as a CO value in the CO list, yet it sets the
-                                // ring flag.
+                                // ThTt is stored as a CO value in the CO list.
                                 measCOItemsChoice.Add(ItemsChoiceType.CO_Dil_Ring);
                                 measCOItems.Add(measValueType);
 
-                                _IsRingspaltMessung = true;
+                                _IsCoMessung = true;
                             }/* if (float.TryParse(zivValue.Value out measValue) */
                             break;
 
@@ -431,11 +430,11 @@ namespace LorveLia.Core.Service
                                 measValueType.Value = measValue;
                                 measValueType.Unit = UnitType.UNIT_PPM;
 
-                                // CO_ab is also stored in the CO list while setting the ring flag.
+                                // CO_ab is also stored in the CO list.
                                 measCOItemsChoice.Add(ItemsChoiceType.CO_Norm_Exh);
                                 measCOItems.Add(measValueType);
 
-                                _IsRingspaltMessung = true;
+                                _IsCoMessung = true;
                             }/* if (float.TryParse(zivValue.Value out measValue) */
                             break;
 
@@ -603,13 +602,11 @@ namespace LorveLia.Core.Service
                 /// Restliche Messwerte 
                 try
                 {
-                    // If the file has no usable fuel line, fuelType is still null here and this
-                    // line throws. The NullReferenceException catch below then skips the O2
-                    // reference value entirely.
-                    fuelType.O2RefSpecified = true;
-                    // A missing Ow key throws KeyNotFoundException, which the catch below does not
-                    // handle.
+                    // Without a usable fuel line fuelType is still null, and without a parsable Ow
+                    // key there is no value: either way the catch below skips the O2 reference
+                    // value entirely, and the rest of the record is kept.
                     fuelType.O2Ref = float.Parse(anlage[ZIV2000Converter.ZivId.Ow], NumberStyles.Float, nf);
+                    fuelType.O2RefSpecified = true;
 
                     measAbgasItemsChoice.Add(ItemsChoiceType.O2Ref);
                     // O2Ref is appended last among the flue values, after every value read in the
@@ -618,7 +615,7 @@ namespace LorveLia.Core.Service
 
                     _IsAbgasMessung = true;
                 }/* try */
-                catch (NullReferenceException)
+                catch (Exception e) when (e is NullReferenceException || e is KeyNotFoundException || e is FormatException)
                 {
                 }/* try */
 
