@@ -195,6 +195,7 @@ namespace LorveLia.Core.ViewModel
         {
             // The next write pass, started by the reply, finds every slot free.
             _freeCustomers = _totalCustomers;
+            CommandPending = true;
             var delCust = new DelCustomerCommand();
             SendCommand(delCust);
             // Cleared right away so the next write pass does not delete again.
@@ -203,6 +204,7 @@ namespace LorveLia.Core.ViewModel
 
         private void DelMeasurements()
         {
+            CommandPending = true;
             var delMeas = new DelMeasurmentsCommand();
             SendCommand(delMeas);
             DeleteMeasurements = false;
@@ -305,7 +307,8 @@ namespace LorveLia.Core.ViewModel
         {
             if (ConnectedDevice != null)
             {
-                if (ConnectedDevice.IsConnected && ToWrite > 0)
+                // While a reply is pending, that reply drives the next write.
+                if (ConnectedDevice.IsConnected && ToWrite > 0 && !CommandPending)
                     return true;
                 return false;
             }
@@ -383,8 +386,8 @@ namespace LorveLia.Core.ViewModel
                 // Set pending
                 CommandPending = false;
 
-                // Succeeded sending data to device
-                _success = true;
+                // Succeeded sending data to device, unless a command failed on the way
+                _success = !ErrorOccured;
 
                 // Write results to xml
                 WriteResultXml();
@@ -450,6 +453,9 @@ namespace LorveLia.Core.ViewModel
 
         protected override void OnCommandError(Exception obj)
         {
+            // The write loop stops here; closing is allowed again and the result reports the error.
+            CommandPending = false;
+            ErrorOccured = true;
         }
 
         /// <summary>

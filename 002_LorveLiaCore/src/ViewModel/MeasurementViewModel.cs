@@ -301,7 +301,8 @@ namespace LorveLia.Core.ViewModel
 
         public bool SelectCheckBoxCanExecute()
         {
-            if (ConnectedDevice != null && InstrumentToPc != null)
+            // The customer list is filled only once the last measurement has arrived.
+            if (ConnectedDevice != null && InstrumentToPc?.Customer != null)
             {
                 return true;
             }
@@ -309,8 +310,8 @@ namespace LorveLia.Core.ViewModel
         }
 
         /// <summary>
-        /// Selects every item of every fireplace of every customer. It throws if the customer list
-        /// is null, which the CanExecute check does not guard against.
+        /// Selects every item of every fireplace of every customer; the CanExecute check holds it
+        /// back while the customer list is null.
         /// </summary>
         private void SelectCheckBoxExecuted()
         {
@@ -453,6 +454,8 @@ namespace LorveLia.Core.ViewModel
 
         protected override void OnCommandError(Exception obj)
         {
+            // A failed command ends the chain; the screen is released so it can be read again.
+            CommandPending = false;
         }
 
         /// <summary>
