@@ -78,7 +78,7 @@ namespace Hid.Core.Commands
             _outputDataLength = (short) (outputBufferLength - CommandHeaderLength);
             
             var output = new byte[outputBufferLength];
-            output[0] = ReportId;
+            output[IndexReportId] = ReportId;
             var cmdId = CommandId;
             output[IndexCommand] = (byte)((cmdId & 0xFF00) >> 8);
             output[IndexCommand + 1] = (byte)(cmdId & 0xFF);

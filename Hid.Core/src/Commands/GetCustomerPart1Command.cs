@@ -11,7 +11,7 @@ namespace Hid.Core.Commands
     {
         private short _status;
         public GetCustomerPart1Command(short status)
-            : base(0x25A)
+            : base(CommandGetCustomerPart1)
         {
             this._status = status;
         }

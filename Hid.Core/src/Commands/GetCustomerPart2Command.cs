@@ -11,7 +11,7 @@ namespace Hid.Core.Commands
     {
         private ushort _index;
         public GetCustomerPart2Command(ushort index)
-            : base(0x25B)
+            : base(CommandGetCustomerPart2)
         {
             this._index = index;
             ReceiveFromDevice = 0;

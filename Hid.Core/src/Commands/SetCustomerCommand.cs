@@ -15,7 +15,7 @@ namespace Hid.Core.Commands
         public WriteCustomer Customer {get; set;}
 
         public SetCustomerCommand(WriteCustomer customer)
-            : base(0x111)
+            : base(CommandSetCostumers)
         {
             Customer = customer;
         }

@@ -36,7 +36,7 @@ namespace Hid.Core.Messages
             var id = payload.ReadText(0, IdLength).Split('@');
             CustomerId = id[0];
             FireplaceNumber = id.Length > 1 ? id[1] : "1";
-            DateTime = new DateTime(payload.ReadUInt16(32), payload[34], payload[35], payload[36], payload[37], payload[38]);
+            DateTime = new DateTime(payload.ReadUInt16(IdLength), payload[34], payload[35], payload[36], payload[37], payload[38]);
             Status = new MeasureStatus { Program = (Measurements)payload[39] };
             var fuel = new XMLResourceModel(CountryCodeType.de_DE).GetFuel((FuelIdType)payload[40]);
             Fuel = fuel == null ? null : new Fuel(fuel, CountryCodeType.de_DE);
