@@ -701,31 +701,31 @@ namespace LorveLia.Core.Service
                     {
                         // Works on a copy, because existFp.Items is an array and cannot grow. The
                         // cast requires every stored item to be an OilGasMeasType.
-                        List<OilGasMeasType> tmp = new List<OilGasMeasType>();
+                        List<OilGasMeasType> mergedItems = new List<OilGasMeasType>();
                         // Existing measurements go in first and new ones last. The duplicate step
                         // below relies on this order to keep the newest.
-                        tmp.AddRange((OilGasMeasType[])existFp.Items);
-                        tmp.AddRange(oilGasMeasList);
+                        mergedItems.AddRange((OilGasMeasType[])existFp.Items);
+                        mergedItems.AddRange(oilGasMeasList);
 
                         // check for duplicate measurement variants
-                        foreach (var duplicate in tmp.GroupBy(m => m.MeasurementName).Where(g => g.Count() > 1).Select(y => new { Element = y.Key, Counter = y.Count() }).ToList())
+                        foreach (var duplicate in mergedItems.GroupBy(m => m.MeasurementName).Where(g => g.Count() > 1).Select(y => new { Element = y.Key, Counter = y.Count() }).ToList())
                         {
                             // select all measurements variants
-                            List<OilGasMeasType> dup = tmp.FindAll(m => m.MeasurementName.Equals(duplicate.Element));
+                            List<OilGasMeasType> dup = mergedItems.FindAll(m => m.MeasurementName.Equals(duplicate.Element));
                             // take all without the newest
                             for (int i = 0; i < duplicate.Counter - 1; i++)
                             {
                                 // Removes the first Counter - 1 matches and keeps the last one.
-                                // Existing items come first in tmp and this import's items are
-                                // appended after them, so the entry from the current file wins.
+                                // Existing items come first in mergedItems and this import's items
+                                // are appended after them, so the entry from the current file wins.
                                 // Example: two stored "Abgasmessung" plus one new gives Counter 3,
                                 // removes two, keeps the new one.
-                                tmp.Remove(dup[i]);
+                                mergedItems.Remove(dup[i]);
                             }
                         }
 
                         // assign merged fireplace
-                        existFp.Items = tmp.ToArray();
+                        existFp.Items = mergedItems.ToArray();
                     }/* else fireplace exists */
                 }/* else customer exists */
             }/* foreach Dictionary<ZivId, string> anlage */

@@ -649,39 +649,39 @@ namespace LorveLia.Core.Service
                     var existingFireplace = existingCustomer.Fireplace?.Find(fireplace => fireplace.FireplaceNumber.Equals(fp.FireplaceNumber));
                     if (existingFireplace != null)
                     {
-                        List<OilGasMeasType> l = new List<OilGasMeasType>();
+                        List<OilGasMeasType> items = new List<OilGasMeasType>();
                         foreach (OilGasMeasType item in existingFireplace.Items)
                         {
-                            l.Add(item);
+                            items.Add(item);
                         }
-                        l.Add(oil);
+                        items.Add(oil);
                         // When the same measurement name occurs more than once, all but the last
                         // occurrence are removed, so the newly added one replaces an older one of
                         // the same type; with three entries named alike, the first two are
                         // removed.
-                        foreach (var duplicate in l.GroupBy(m => m.MeasurementName).Where(g => g.Count() > 1).Select(y => new { Element = y.Key, Counter = y.Count() }).ToList())
+                        foreach (var duplicate in items.GroupBy(m => m.MeasurementName).Where(g => g.Count() > 1).Select(y => new { Element = y.Key, Counter = y.Count() }).ToList())
                         {
-                            var duplicates = l.FindAll(m => m.MeasurementName.Equals(duplicate.Element));
+                            var duplicates = items.FindAll(m => m.MeasurementName.Equals(duplicate.Element));
                             for (int i = 0; i < duplicate.Counter-1; i++)
                             {
-                                l.Remove(duplicates[i]);
+                                items.Remove(duplicates[i]);
                             }
                         }
-                        existingFireplace.Items = l.ToArray();
+                        existingFireplace.Items = items.ToArray();
                     }
                     else
                     {
-                        List<OilGasMeasType> l = new List<OilGasMeasType>();
-                        l.Add(oil);
-                        fp.Items = l.ToArray();
+                        List<OilGasMeasType> items = new List<OilGasMeasType>();
+                        items.Add(oil);
+                        fp.Items = items.ToArray();
                         existingCustomer.Fireplace.Add(fp);
                     }
                 }
                 else
                 {
-                    List<OilGasMeasType> l = new List<OilGasMeasType>();
-                    l.Add(oil);
-                    fp.Items = l.ToArray();
+                    List<OilGasMeasType> items = new List<OilGasMeasType>();
+                    items.Add(oil);
+                    fp.Items = items.ToArray();
                     var newCustomer = new CustomerType
                     {
                         CustomerId = measurement.CustomerId
