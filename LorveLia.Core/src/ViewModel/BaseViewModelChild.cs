@@ -173,8 +173,8 @@ namespace LorveLia.Core.ViewModel
         /// <summary>
         ///     Method that runs if failed to connect
         /// </summary>
-        /// <param name="obj"></param>
-        public virtual void OnConnectionError(Exception obj)
+        /// <param name="exception"></param>
+        public virtual void OnConnectionError(Exception exception)
         {
             IsConnecting = false;
         }
@@ -217,7 +217,7 @@ namespace LorveLia.Core.ViewModel
             device.SendAndReceive(command, OnCommandSuccess, OnCommandError);
         }
 
-        protected virtual void OnCommandError(Exception obj)
+        protected virtual void OnCommandError(Exception exception)
         {
             
         }

@@ -145,9 +145,7 @@ namespace LorveLia.Core.ViewModel
             if (args.Length > 2)
             {
                 // Read and decode document
-                var arg1 = args[1];
-                var arg2 = args[2];
-                decoder.Decode(arg1, arg2);
+                decoder.Decode(args[1], args[2]);
                 // Check for valid xml format
                 if (decoder.PcToInstrument != null)
                 {
@@ -164,19 +162,19 @@ namespace LorveLia.Core.ViewModel
         /// <summary>
         ///     Add all customers with its fireplaces
         /// </summary>
-        /// <param name="customer"></param>
-        private void AddCustomers(CustomerType[] customer)
+        /// <param name="customers"></param>
+        private void AddCustomers(CustomerType[] customers)
         {
             // Example: two customers with 3 and 2 fireplaces give ToWrite = 5.
             ToWrite = 0;
-            var tmppCustomModelCollection = new ObservableCollection<ICustomerModel>();
+            var customerModels = new ObservableCollection<ICustomerModel>();
             // Throws if the document has no customer array.
-            foreach (CustomerType tmp in customer)
+            foreach (CustomerType customer in customers)
             {
-                tmppCustomModelCollection.Add(new CustomerModel(tmp));
-                ToWrite += tmp.Fireplace.Count;
+                customerModels.Add(new CustomerModel(customer));
+                ToWrite += customer.Fireplace.Count;
             }
-            CustomerModel = tmppCustomModelCollection;
+            CustomerModel = customerModels;
             _enumCustomer = CustomerModel.GetEnumerator();
             // Positions on the first customer; with an empty list Current stays null and the first
             // write goes to the finish branch.
@@ -219,22 +217,16 @@ namespace LorveLia.Core.ViewModel
             {
                 if (_enumCustomer.Current.MRU_ANLAGE_ID.Length > 15)
                 {
-                    customer = new WriteCustomer(_enumCustomer.Current.Id)
-                    {
-                    };
+                    customer = new WriteCustomer(_enumCustomer.Current.Id);
                 }
                 else
                 {
-                    customer = new WriteCustomer(_enumCustomer.Current.MRU_ANLAGE_ID)
-                    {
-                    };
+                    customer = new WriteCustomer(_enumCustomer.Current.MRU_ANLAGE_ID);
                 }
             }
             else
             {
-                customer = new WriteCustomer(_enumCustomer.Current.MRU_ANLAGE_ID)
-                {
-                };
+                customer = new WriteCustomer(_enumCustomer.Current.MRU_ANLAGE_ID);
             }
             customer.Freetext1 = _enumCustomer.Current.MRU_ANLAGE_NAME;
             customer.Freetext2 = _enumCustomer.Current.MRU_ANLAGE_STREET;
@@ -256,20 +248,18 @@ namespace LorveLia.Core.ViewModel
 
             // Parse commandline
             string[] args = Environment.GetCommandLineArgs();
-            string arg2;
+            string resultFile;
             // Optional third argument names the result file; it defaults to Result.xml.
             if (args.Length > 3)
-                arg2 = args[3];
+                resultFile = args[3];
             else
-                arg2 = "Result.xml";
+                resultFile = "Result.xml";
 
             // Check if file to write has xml-extension
-            if (!arg2.ToLower().EndsWith(".xml"))
-                arg2 = arg2 + ".xml";
+            if (!resultFile.ToLower().EndsWith(".xml"))
+                resultFile = resultFile + ".xml";
 
             // Create result document
-            var path = args[1];
-            string xResult = arg2;
             TransmissionResultType result = new TransmissionResultType
             {
                 TransmissionId = _transmissionId,
@@ -281,7 +271,7 @@ namespace LorveLia.Core.ViewModel
             encoder.Result = result;
 
             // Encode document
-            encoder.Encode(path, xResult);
+            encoder.Encode(args[1], resultFile);
             IsSaved = encoder.Success;
             ErrorOccured = !encoder.Success;
         }
@@ -451,7 +441,7 @@ namespace LorveLia.Core.ViewModel
             }
         }
 
-        protected override void OnCommandError(Exception obj)
+        protected override void OnCommandError(Exception exception)
         {
             // The write loop stops here; closing is allowed again and the result reports the error.
             CommandPending = false;
@@ -496,7 +486,7 @@ namespace LorveLia.Core.ViewModel
             if (message is CustomerMessage)
             {
                 // Index 1 is passed as a short, unlike the ushort used for part 2.
-                var getCustomer = new GetCustomerPart1Command((short)1);
+                var getCustomer = new GetCustomerPart1Command(1);
                 SendCommand(getCustomer);
                 return;
             }

@@ -47,17 +47,17 @@ namespace LorveLia.Core.ViewModel
 
             // Both resolve through SimpleIoc, so the instances are the ones the locator hands out
             // elsewhere.
-            CustomerViewModel tmpCViewModel = new ViewModelLocator().CustomerControl;
-            MeasurementViewModel tmpMViewModel = new ViewModelLocator().MeasurementControl;
+            CustomerViewModel customerViewModel = new ViewModelLocator().CustomerControl;
+            MeasurementViewModel measurementViewModel = new ViewModelLocator().MeasurementControl;
             
             // Select default app
-            if (!tmpCViewModel.IsSelected && !tmpMViewModel.IsSelected)
-                tmpMViewModel.IsSelected = true;
+            if (!customerViewModel.IsSelected && !measurementViewModel.IsSelected)
+                measurementViewModel.IsSelected = true;
             //Starting tabs
             settings = new ObservableCollection<BaseViewModelChild>
             {
-                tmpCViewModel,
-                tmpMViewModel
+                customerViewModel,
+                measurementViewModel
             };
         }
     }

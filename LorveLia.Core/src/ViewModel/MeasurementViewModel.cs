@@ -127,18 +127,13 @@ namespace LorveLia.Core.ViewModel
 
         private void GetInformation()
         {
-            IXmlDecoderService decoder;
-            string comdev;
-            string deviceID;
-            decoder = SimpleIoc.Default.GetInstance<IXmlDecoderService>();
-            // Element 0 is the executable path, so both the device and the ID arguments must be
+            IXmlDecoderService decoder = SimpleIoc.Default.GetInstance<IXmlDecoderService>();
+            // Element 0 is the executable path, so both the type and the file arguments must be
             // present. With fewer arguments IsSelected stays unchanged.
             string[] args = Environment.GetCommandLineArgs();
             if (args.Length > 2)
             {
-                comdev = args[1];
-                deviceID = args[2];
-                decoder.Decode(comdev, deviceID);
+                decoder.Decode(args[1], args[2]);
                 if (decoder.TransmissionInfo != null)
                 {
                     IsSelected = true;
@@ -226,7 +221,7 @@ namespace LorveLia.Core.ViewModel
             {
                 ErrorOccured = false;
                 var writeToDisk = new WriteToDiskService();
-                var writeCSV = writeToDisk.Decode(InstrumentToPc, _showDialog);
+                var writeFile = writeToDisk.Decode(InstrumentToPc, _showDialog);
                 if (_success)
                 {
                     writeToDisk.CreateOutput();
@@ -235,7 +230,7 @@ namespace LorveLia.Core.ViewModel
                 {
                     writeToDisk.CreateErrorOutput();
                 }
-                if (writeCSV)
+                if (writeFile)
                 {
                     writeToDisk.WritetoDisk();
                     IsSaved = writeToDisk.SaveSuccess;
@@ -315,16 +310,16 @@ namespace LorveLia.Core.ViewModel
         /// </summary>
         private void SelectCheckBoxExecuted()
         {
-            var obj = InstrumentToPc;
-            foreach (var obj2 in obj.Customer)
+            var instrumentToPc = InstrumentToPc;
+            foreach (var customer in instrumentToPc.Customer)
             {
-                foreach (var obj3 in obj2.Fireplace)
+                foreach (var fireplace in customer.Fireplace)
                 {
-                    foreach (OilGasMeasType obj4 in obj3.Items)
+                    foreach (OilGasMeasType measurement in fireplace.Items)
                     {
-                        if (!obj4.IsSelected)
+                        if (!measurement.IsSelected)
                         {
-                            obj4.IsSelected = !obj4.IsSelected;
+                            measurement.IsSelected = !measurement.IsSelected;
                         }
                     }
                 }
@@ -332,7 +327,7 @@ namespace LorveLia.Core.ViewModel
             // OilGasMeasType does not notify, and the same instance is no change for Set: clearing
             // it first makes the TreeView build its items again with the new check marks.
             InstrumentToPc = null;
-            InstrumentToPc = obj;
+            InstrumentToPc = instrumentToPc;
         }
         
         /// <summary>
@@ -363,7 +358,7 @@ namespace LorveLia.Core.ViewModel
         {
             if (ConnectedDevice != null)
             {
-                return ConnectedDevice.IsConnected ? true : false;
+                return ConnectedDevice.IsConnected;
             }
             return false;
         }
@@ -452,7 +447,7 @@ namespace LorveLia.Core.ViewModel
         }
 
 
-        protected override void OnCommandError(Exception obj)
+        protected override void OnCommandError(Exception exception)
         {
             // A failed command ends the chain; the screen is released so it can be read again.
             CommandPending = false;
@@ -469,7 +464,7 @@ namespace LorveLia.Core.ViewModel
             CommandPending = false;
             if (message is MemoryInfoMessage)
             {
-                var msg = (message as MemoryInfoMessage);
+                var msg = message as MemoryInfoMessage;
                 var meminfo = msg.MemoryInfo;
                 if (data != null)
                 {
@@ -495,15 +490,14 @@ namespace LorveLia.Core.ViewModel
             }
             else if (message is MINMessage)
             {
-                var msg = (message as MINMessage);
-                var org = msg.MIN;
+                var msg = message as MINMessage;
                 if (data != null)
                 {
                     // An invalid MIN reply only skips the test info. The measurement download
                     // still continues.
-                    if ((message as MINMessage).IsValid)
+                    if (msg.IsValid)
                     {
-                        data.GetTestInfo(org);
+                        data.GetTestInfo(msg.MIN);
                         InstrumentToPc = data.InstrumentToPc;
                     }
                     GetMeasurementExecuted();
@@ -517,7 +511,7 @@ namespace LorveLia.Core.ViewModel
             }
             else if (message is OnlineViewMessage)
             {
-                var msg = (message as OnlineViewMessage);
+                var msg = message as OnlineViewMessage;
                 if (data != null)
                 {
                     data.AddMeasurement(msg);
@@ -565,9 +559,9 @@ namespace LorveLia.Core.ViewModel
             });
         }
 
-        public override void OnConnectionError(Exception obj)
+        public override void OnConnectionError(Exception exception)
         {
-            base.OnConnectionError(obj);
+            base.OnConnectionError(exception);
             Invoke(() =>
             {
                 GetMemoryInfoCommand?.RaiseCanExecuteChanged();
