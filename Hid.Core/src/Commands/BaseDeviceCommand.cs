@@ -79,9 +79,8 @@ namespace Hid.Core.Commands
             
             var output = new byte[outputBufferLength];
             output[IndexReportId] = ReportId;
-            var cmdId = CommandId;
-            output[IndexCommand] = (byte)((cmdId & 0xFF00) >> 8);
-            output[IndexCommand + 1] = (byte)(cmdId & 0xFF);
+            output[IndexCommand] = (byte)((CommandId & 0xFF00) >> 8);
+            output[IndexCommand + 1] = (byte)(CommandId & 0xFF);
             output[IndexSend] = (SendToDevice != -1 ? (byte)SendToDevice : (byte)0x00);
             output[IndexReceive] = (ReceiveFromDevice != -1 ? (byte) ReceiveFromDevice : (byte) 0x00);
 

@@ -20,8 +20,7 @@ namespace Hid.Core.Commands
         protected override byte[] GetPayloadBytes()
         {
             // Big-endian index followed by two zero padding bytes.
-            var buffer = new byte[] { (byte)((_index & 0xFF00) >> 8), (byte)(_index & 0xFF), 0, 0 };
-            return buffer;
+            return new byte[] { (byte)((_index & 0xFF00) >> 8), (byte)(_index & 0xFF), 0, 0 };
         }
         public override IDeviceMessage ProcessResponse(DeviceResponse response)
         {

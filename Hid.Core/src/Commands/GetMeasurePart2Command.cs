@@ -19,8 +19,7 @@ namespace Hid.Core.Commands
 
         protected override byte[] GetPayloadBytes()
         {
-            var buffer = new byte[] { 0, 0, 0, 0 };
-            return buffer;
+            return new byte[] { 0, 0, 0, 0 };
         }
 
         /// <summary>

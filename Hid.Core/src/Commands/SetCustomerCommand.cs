@@ -1,7 +1,6 @@
 using Hid.Core.Interfaces;
 using Hid.Core.Messages;
 using System;
-using System.Runtime.InteropServices;
 using Hid.Core.Types;
 
 namespace Hid.Core.Commands
@@ -25,10 +24,8 @@ namespace Hid.Core.Commands
             // The record must carry a non-empty AnlagenNr before it is serialized.
             if (Customer.AnlagenNr == "") { throw new ArgumentOutOfRangeException("Anlagennummer", "Anlagennummer muss definiert sein!"); }
 
-            var result = new byte[Marshal.SizeOf(Customer)];
-            // The record is turned into bytes by its explicit cast to byte[]; the array allocated
-            // on the line above is replaced.
-            result = (byte[])Customer;
+            // The record is turned into bytes by its explicit cast to byte[].
+            var result = (byte[])Customer;
 
             // LeftLength and the send counter are set only once, so later calls for further chunks
             // keep the remaining count that Next() reduces.
